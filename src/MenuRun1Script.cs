@@ -141,6 +141,7 @@ public class MenuRun1Script : MonoBehaviour {
 
 
 		QuangDuong = 100;
+		PlayerPrefs.SetInt("Met",0);
 		chamsau = 0;
 		chamtruoc = 0;
 		Speed = 0;
@@ -394,6 +395,7 @@ public class MenuRun1Script : MonoBehaviour {
 
 		if (CanvasGuide.GetComponent<Canvas> ().enabled != true){
 			CanvasGuide.GetComponent<Canvas> ().enabled = true;
+			HienThiInS = true;
 			
 		}
 		else{
