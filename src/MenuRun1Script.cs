@@ -215,7 +215,7 @@ public class MenuRun1Script : MonoBehaviour {
 			}
 		}
 
-		if ((DaGiveUp == true)&&(DaClickRePlay == false)){
+		if ((DaGiveUp == true)&&(DaClickRePlay == false)&&(PlayerPrefs.GetInt("Sound") == 1)){
 			if (SoundEdm.volume < 0.2f){
 				SoundEdm.volume += 0.001f;
 			}

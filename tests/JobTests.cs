@@ -150,6 +150,10 @@ public class JobTests {
 		Assert.True(Cam.SoundOh.isPlaying);
 		// 0.001 a frame for 61 frames.
 		Assert.Equal(0.081f, Cam.SoundEdm.volume, 3);
+
+		Run1.Load();
+		Do("onSound", "on100", "tap", "onGiveUp", "wait 1");
+		Assert.Equal(0, Cam.SoundEdm.volume);
 	}
 
 	[Fact]
