@@ -107,7 +107,7 @@ public class MenuRun1Script : MonoBehaviour {
 			AdmobMIRETRA._showBanner();
 		}
 
-		Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		Au = GetComponents<AudioSource> ();
 		SoundEdm = Au [0];
