@@ -7,7 +7,7 @@ using Xunit;
 // The engine's state is static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of shared/DESIGN.md, each through the scene and the commands of the example.
+// One test for each thing the game does, each through the scene and the commands of the example.
 public class JobTests {
 	readonly StringWriter log = new StringWriter();
 
